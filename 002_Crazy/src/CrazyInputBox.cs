@@ -126,6 +126,20 @@ namespace Crazy
 			}
 		}
 
+		protected override void WndProc(ref Message m)
+		{
+			base.WndProc(ref m);
+			// Mono's TextBox paints itself and never raises OnPaint, so after each WM_PAINT (0xF)
+			// OnPaint is called here while UserPaint is on.
+			if (m.Msg == 0xF && this.GetStyle(ControlStyles.UserPaint))
+			{
+				using (Graphics graph = this.CreateGraphics())
+				{
+					this.OnPaint(new PaintEventArgs(graph, this.ClientRectangle));
+				}
+			}
+		}
+
 		/// <summary>
 		/// For controle
 		/// </summary>

@@ -1,10 +1,14 @@
 using System.ComponentModel;
+using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
 
 namespace CrazyLabel {
     public partial class ShadowLabel : UserControl
     {
+        private float shadowDepth;
+        private IContainer components;
+        private Bitmap textBmp;
         
         public ShadowLabel(IContainer container)
         {
@@ -67,6 +71,31 @@ namespace CrazyLabel {
                 Text = value;
                 this.Invalidate();
             }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            // The text and its shadow are drawn into textBmp once and reused until the size
+            // changes or a setter clears the bitmap.
+            if (textBmp == null || textBmp.Width != this.Width || textBmp.Height != this.Height)
+            {
+                textBmp = new Bitmap(this.Width, this.Height);
+                Graphics graph = Graphics.FromImage(textBmp);
+                graph.Clear(this.BackColor);
+                graph.TextRenderingHint = TextRenderingHint.AntiAlias;
+                // Nine faint black copies around the offset give the shadow a soft edge.
+                SolidBrush shadow = new SolidBrush(Color.FromArgb(28, Color.Black));
+                for (float x = -1; x <= 1; x++)
+                {
+                    for (float y = -1; y <= 1; y++)
+                    {
+                        graph.DrawString(Text, Font, shadow, shadowDepth + x, shadowDepth + y);
+                    }
+                }
+                graph.DrawString(Text, Font, new SolidBrush(ForeColor), 0, 0);
+                graph.Dispose();
+            }
+            e.Graphics.DrawImageUnscaled(textBmp, 0, 0);
         }
 
         private void InitializeComponent()

@@ -92,7 +92,7 @@ namespace CrazyTrackbar
 			}
 			set
 			{
-				this.Label.Text = value;
+				this.Label.displayText = value;
 			}
 		}
 
