@@ -1,6 +1,7 @@
 /* Stand-in for the two User32 calls that this library makes, for Mono on Linux (not Windows' own
  * library): GetKeyState reads Shift and Ctrl from the X display that DISPLAY names, and
- * UpdateWindow only answers. Built as libUser32.so and libuser32.so by stubs/MACTrackBar.csproj. */
+ * UpdateWindow only answers. stubs/MACTrackBar.csproj builds it as libuser32.so, and
+ * Directory.Build.targets puts it beside each assembly as libuser32.so and libUser32.so. */
 #include <X11/Xlib.h>
 #include <X11/keysym.h>
 

@@ -22,13 +22,13 @@ namespace Tests
 			{
 				for (int x = 0; x < bmp.Width; x++)
 				{
-					int argb = bmp.GetPixel(x, y).ToArgb();
-					if (argb != control.BackColor.ToArgb())
+					Color pixel = bmp.GetPixel(x, y);
+					if (pixel.ToArgb() != control.BackColor.ToArgb())
 					{
 						ink[0] = y;
 						ink[1]++;
 					}
-					if (bmp.GetPixel(x, y).R < 64)
+					if (pixel.R < 64)
 					{
 						ink[2]++;
 						ink[3] = System.Math.Min(ink[3], x);
