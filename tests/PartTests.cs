@@ -48,8 +48,11 @@ namespace Tests
 			box.IntValue = 120;
 			Assert.Equal("99", box.Text);
 			box.MaxLength = 2;
-			box.IntValue = -5;
-			Assert.Equal("0", box.Text);
+			box.IntValue = -20;
+			Assert.Equal("-9", box.Text);
+			box.MaxLength = 1;
+			box.IntValue = 12;
+			Assert.Equal("9", box.Text);
 			box.Text = "-";
 			Assert.Equal(0, box.IntValue);
 			Assert.Equal("0", box.Text);

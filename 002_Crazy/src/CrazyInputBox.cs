@@ -96,6 +96,10 @@ namespace Crazy
 				if (textBmp == null || textBmp.Width != this.Width || textBmp.Height != this.Height || textInBmp != this.Text)
 				{
 					textInBmp = this.Text;
+					if (textBmp != null)
+					{
+						textBmp.Dispose();
+					}
 					textBmp = new Bitmap(this.Width, this.Height);
 					Graphics graph = Graphics.FromImage(textBmp);
 					graph.Clear(this.BackColor);
@@ -107,17 +111,23 @@ namespace Crazy
 					// giving 16 faint black copies with alpha 12 offset up to about 4 px left and
 					// 5 px down.
 					float step = range * 0.2f;
+					SolidBrush shadow = new SolidBrush(Color.FromArgb(12, Color.Black));
+					SolidBrush fore = new SolidBrush(ForeColor);
 
 					for (float x = step; x < range; x += step)
 					{
 						for (float y = step; y < range; y += step)
 						{
-							graph.DrawString(Text, Font, new SolidBrush(Color.FromArgb(12, Color.Black)),
+							graph.DrawString(Text, Font, shadow,
 								(Width - x * 0.58f), (0 + y * 0.81f), stringFormat);
 						}
 					}
 
-					graph.DrawString(Text, Font, new SolidBrush(ForeColor), (Width - range * 0.58f), 0, stringFormat);
+					graph.DrawString(Text, Font, fore, (Width - range * 0.58f), 0, stringFormat);
+					shadow.Dispose();
+					fore.Dispose();
+					stringFormat.Dispose();
+					graph.Dispose();
 				}
 
 				// draw
@@ -138,6 +148,16 @@ namespace Crazy
 					this.OnPaint(new PaintEventArgs(graph, this.ClientRectangle));
 				}
 			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			// Stops timer1, which runs until the box has once been visible.
+			if (disposing)
+			{
+				timer1.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		/// <summary>
@@ -250,10 +270,10 @@ namespace Crazy
             {
                 try
                 {
-                    // Range depends on MaxLength: above 2 allows -99..99, exactly 2 gives 0..99,
-                    // below 2 gives 0..3. Values outside are clamped, e.g. 120 becomes 99.
-                    int min = MaxLength > 2 ? -99 : 0;
-                    int max = MaxLength < 2 ? 3 : 99;
+                    // Range depends on MaxLength: above 2 allows -99..99, exactly 2 gives -9..99,
+                    // below 2 gives 0..9. Values outside are clamped, e.g. 120 becomes 99.
+                    int min = MaxLength > 2 ? -99 : (MaxLength < 2 ? 0 : -9);
+                    int max = MaxLength < 2 ? 9 : 99;
                     if (value > max)
                     {
                         Text = max.ToString();

@@ -79,6 +79,10 @@ namespace CrazyLabel {
             // changes or a setter clears the bitmap.
             if (textBmp == null || textBmp.Width != this.Width || textBmp.Height != this.Height)
             {
+                if (textBmp != null)
+                {
+                    textBmp.Dispose();
+                }
                 textBmp = new Bitmap(this.Width, this.Height);
                 Graphics graph = Graphics.FromImage(textBmp);
                 graph.Clear(this.BackColor);
@@ -92,7 +96,10 @@ namespace CrazyLabel {
                         graph.DrawString(Text, Font, shadow, shadowDepth + x, shadowDepth + y);
                     }
                 }
-                graph.DrawString(Text, Font, new SolidBrush(ForeColor), 0, 0);
+                SolidBrush fore = new SolidBrush(ForeColor);
+                graph.DrawString(Text, Font, fore, 0, 0);
+                shadow.Dispose();
+                fore.Dispose();
                 graph.Dispose();
             }
             e.Graphics.DrawImageUnscaled(textBmp, 0, 0);

@@ -215,6 +215,11 @@ namespace CrazyTrackbar
 			{
 				this.components.Dispose();
 			}
+			if (disposing)
+			{
+				// The filter added in bar_Enter stays when the form closes while the bar has focus.
+				Application.RemoveMessageFilter(this);
+			}
 			base.Dispose(disposing);
 		}
 
