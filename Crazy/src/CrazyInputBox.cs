@@ -8,7 +8,7 @@ namespace Crazy
 {
 	public class CrazyInputBox : TextBox
 	{
-		private System.Timers.Timer timer1;
+		private System.Timers.Timer userPaintTimer;
 
 		private Bitmap textBmp;
 		private String textInBmp;
@@ -152,10 +152,10 @@ namespace Crazy
 
 		protected override void Dispose(bool disposing)
 		{
-			// Stops timer1, which runs until the box has once been visible.
+			// Stops userPaintTimer, which runs until the box has once been visible.
 			if (disposing)
 			{
-				timer1.Dispose();
+				userPaintTimer.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -165,14 +165,14 @@ namespace Crazy
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.timer1 = new System.Timers.Timer();
-			((System.ComponentModel.ISupportInitialize)(this.timer1)).BeginInit();
+			this.userPaintTimer = new System.Timers.Timer();
+			((System.ComponentModel.ISupportInitialize)(this.userPaintTimer)).BeginInit();
 			// 
-			// timer1
+			// userPaintTimer
 			// 
-			this.timer1.Enabled = true;
-			this.timer1.SynchronizingObject = this;
-			this.timer1.Elapsed += new System.Timers.ElapsedEventHandler(this.timer1_Elapsed);
+			this.userPaintTimer.Enabled = true;
+			this.userPaintTimer.SynchronizingObject = this;
+			this.userPaintTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.userPaintTimer_Elapsed);
 			// 
 			// CrazyInputBox
 			// 
@@ -186,18 +186,18 @@ namespace Crazy
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.CrazyInputBox_KeyDown);
 			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.CrazyInputBox_MouseDown);
 			this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.CrazyInputBox_MouseDown);
-			this.Enter += new System.EventHandler(this.CrazyInputBox_MouseDown);
-			((System.ComponentModel.ISupportInitialize)(this.timer1)).EndInit();
+			this.Enter += new System.EventHandler(this.CrazyInputBox_Enter);
+			((System.ComponentModel.ISupportInitialize)(this.userPaintTimer)).EndInit();
 
 		}
 
-		private void timer1_Elapsed( object sender, System.Timers.ElapsedEventArgs e )
+		private void userPaintTimer_Elapsed( object sender, System.Timers.ElapsedEventArgs e )
 		{
 			// The timer turns on custom painting once after the box becomes visible, then stops
 			// itself; while hidden it keeps firing and waiting.
 			if (Visible == true)
 			{
-				timer1.Enabled = false;
+				userPaintTimer.Enabled = false;
 				this.SetStyle( ControlStyles.UserPaint, true );
 				this.Invalidate();
 			}
@@ -242,7 +242,7 @@ namespace Crazy
             }
         }
 
-        private void CrazyInputBox_MouseDown( object sender, EventArgs e )
+        private void CrazyInputBox_Enter( object sender, EventArgs e )
         {
             this.SelectAll();
         }

@@ -32,7 +32,7 @@ namespace CrazyTrackbar
 			this.box.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
 			this.box.Location = new System.Drawing.Point(145, 2);
 			this.box.Size = new System.Drawing.Size(50, 20);
-			this.box.TextChanged += new System.EventHandler(this.crazyInputBox1_TextChanged);
+			this.box.TextChanged += new System.EventHandler(this.box_TextChanged);
 			this.box.Enter += new System.EventHandler(this.box_Enter);
 			// 
 			// bar

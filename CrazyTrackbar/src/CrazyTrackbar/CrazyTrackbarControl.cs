@@ -117,7 +117,7 @@ namespace CrazyTrackbar
 							case 40:
 								// The high bit of GetKeyState is set while Ctrl (0x11) or Shift
 								// (0x10) is held, which makes the step ten.
-								if (((Module.GetKeyState(0x11) & 0x8000) == 0) && ((Module.GetKeyState(0x10) & 0x8000) == 0))
+								if (((Win32API.GetKeyState(0x11) & 0x8000) == 0) && ((Win32API.GetKeyState(0x10) & 0x8000) == 0))
 								{
 									// Steps clamp to the range. With Minimum 0 and a value of 5,
 									// Ctrl+Left gives 0, not -5.
@@ -153,7 +153,7 @@ namespace CrazyTrackbar
 
 							case 0x26:
 							case 0x27:
-								if (((Module.GetKeyState(0x11) & 0x8000) == 0) && ((Module.GetKeyState(0x10) & 0x8000) == 0))
+								if (((Win32API.GetKeyState(0x11) & 0x8000) == 0) && ((Win32API.GetKeyState(0x10) & 0x8000) == 0))
 								{
 									if (this.bar.Maximum < (this.box.IntValue + 1))
 									{
@@ -223,7 +223,7 @@ namespace CrazyTrackbar
 			base.Dispose(disposing);
 		}
 
-		private void crazyInputBox1_TextChanged(object sender, System.EventArgs e)
+		private void box_TextChanged(object sender, System.EventArgs e)
 		{
 			displayHeight = (float)24;
 			if (this.box.Focused)
