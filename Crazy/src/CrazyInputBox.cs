@@ -31,7 +31,6 @@ namespace Crazy
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
 			base.OnKeyPress(e);
-			e.KeyChar.ToString();
 
 			if (Char.IsDigit(e.KeyChar) || e.KeyChar == 8)
 			{
@@ -119,7 +118,7 @@ namespace Crazy
 						for (float y = step; y < range; y += step)
 						{
 							graph.DrawString(Text, Font, shadow,
-								(Width - x * 0.58f), (0 + y * 0.81f), stringFormat);
+								(Width - x * 0.58f), (y * 0.81f), stringFormat);
 						}
 					}
 
@@ -131,8 +130,7 @@ namespace Crazy
 				}
 
 				// draw
-				Graphics graph2 = e.Graphics;
-				graph2.DrawImageUnscaled(textBmp, 0, 0);
+				e.Graphics.DrawImageUnscaled(textBmp, 0, 0);
 			}
 		}
 
@@ -177,7 +175,7 @@ namespace Crazy
 			// CrazyInputBox
 			// 
 			this.AutoSize = false;
-			this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
+			this.BackColor = System.Drawing.Color.FromArgb(42, 42, 42);
 			this.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			this.Font = new System.Drawing.Font("Lucida Console", 13F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
 			this.ForeColor = System.Drawing.Color.White;
@@ -195,7 +193,7 @@ namespace Crazy
 		{
 			// The timer turns on custom painting once after the box becomes visible, then stops
 			// itself; while hidden it keeps firing and waiting.
-			if (Visible == true)
+			if (Visible)
 			{
 				userPaintTimer.Enabled = false;
 				this.SetStyle( ControlStyles.UserPaint, true );
@@ -257,8 +255,7 @@ namespace Crazy
                 // side effect of reading.
                 try
                 {
-                    int i = Int32.Parse(Text);
-                    return i;
+                    return Int32.Parse(Text);
                 }
                 catch
                 {

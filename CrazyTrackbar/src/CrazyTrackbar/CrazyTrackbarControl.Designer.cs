@@ -66,7 +66,7 @@ namespace CrazyTrackbar
 			// 
 			// CrazyTrackbarControl
 			// 
-			this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(42)))), ((int)(((byte)(42)))), ((int)(((byte)(42)))));
+			this.BackColor = System.Drawing.Color.FromArgb(42, 42, 42);
 			this.Controls.Add(this.Label);
 			this.Controls.Add(this.box);
 			this.Controls.Add(this.bar);

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace CrazyTrackbar
@@ -100,7 +99,6 @@ namespace CrazyTrackbar
 		/// Arrow keys are intercepted here so that the box holds the value and the track bar
 		/// catches up later through the timers.
 		/// </summary>
-		[return: MarshalAs(UnmanagedType.U1)]
 		public bool PreFilterMessage(ref System.Windows.Forms.Message m)
 		{
 			if (this.bar.Focused)
@@ -198,10 +196,9 @@ namespace CrazyTrackbar
 
 		public CrazyTrackbarControl()
 		{
-			this.barValChanged = null;
-			// This call is required by the Windows.Forms Designer.
 			base.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
 			base.SetStyle(ControlStyles.DoubleBuffer, true);
+			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 			this.bMouseDown = false;
 		}
@@ -209,7 +206,7 @@ namespace CrazyTrackbar
 		/// <summary> 
 		/// Clean up any resources being used.
 		/// </summary>
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			if (disposing && (this.components != null))
 			{
@@ -217,7 +214,7 @@ namespace CrazyTrackbar
 			}
 			if (disposing)
 			{
-				// The filter added in bar_Enter stays when the form closes while the bar has focus.
+				// Removes the filter that bar_Enter added if the form closes while the bar has focus.
 				Application.RemoveMessageFilter(this);
 			}
 			base.Dispose(disposing);
@@ -225,7 +222,7 @@ namespace CrazyTrackbar
 
 		private void box_TextChanged(object sender, System.EventArgs e)
 		{
-			displayHeight = (float)24;
+			displayHeight = 24;
 			if (this.box.Focused)
 			{
 				this.FocusTimer.Enabled = false;
@@ -237,7 +234,7 @@ namespace CrazyTrackbar
 
 		private void bar_ValueChanged(object sender, decimal value)
 		{
-			displayHeight = (float)24;
+			displayHeight = 24;
 			if (this.bar.Value != this.box.IntValue)
 			{
 				this.box.IntValue = this.bar.Value;
