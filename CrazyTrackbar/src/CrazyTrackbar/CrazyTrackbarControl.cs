@@ -107,15 +107,14 @@ namespace CrazyTrackbar
 				{
 					// 0x100 is WM_KEYDOWN and 0x101 is WM_KEYUP.
 					case 0x100:
-						switch (m.WParam.ToInt32())
+						switch ((Keys)m.WParam.ToInt32())
 						{
-							// Left (0x25) and Down (40) step the value down; Up and Right step it
-							// up.
-							case 0x25:
-							case 40:
-								// The high bit of GetKeyState is set while Ctrl (0x11) or Shift
-								// (0x10) is held, which makes the step ten.
-								if (((Win32API.GetKeyState(0x11) & 0x8000) == 0) && ((Win32API.GetKeyState(0x10) & 0x8000) == 0))
+							// Left and Down step the value down; Up and Right step it up.
+							case Keys.Left:
+							case Keys.Down:
+								// The high bit of GetKeyState is set while Ctrl or Shift is held,
+								// which makes the step ten.
+								if (((Win32API.GetKeyState((int)Keys.ControlKey) & 0x8000) == 0) && ((Win32API.GetKeyState((int)Keys.ShiftKey) & 0x8000) == 0))
 								{
 									// Steps clamp to the range. With Minimum 0 and a value of 5,
 									// Ctrl+Left gives 0, not -5.
@@ -149,9 +148,9 @@ namespace CrazyTrackbar
 								// move itself.
 								return true;
 
-							case 0x26:
-							case 0x27:
-								if (((Win32API.GetKeyState(0x11) & 0x8000) == 0) && ((Win32API.GetKeyState(0x10) & 0x8000) == 0))
+							case Keys.Up:
+							case Keys.Right:
+								if (((Win32API.GetKeyState((int)Keys.ControlKey) & 0x8000) == 0) && ((Win32API.GetKeyState((int)Keys.ShiftKey) & 0x8000) == 0))
 								{
 									if (this.bar.Maximum < (this.box.IntValue + 1))
 									{
@@ -184,7 +183,7 @@ namespace CrazyTrackbar
 					case 0x101:
 						// Key-ups for the four arrows are swallowed too, to match the swallowed
 						// key-downs.
-						if ((m.WParam.ToInt32() >= 0x25) && (m.WParam.ToInt32() <= 40))
+						if ((m.WParam.ToInt32() >= (int)Keys.Left) && (m.WParam.ToInt32() <= (int)Keys.Down))
 						{
 							return true;
 						}
